@@ -84,6 +84,9 @@ public class Game : MonoBehaviour
         // Resume comes first, so the object is active and OnEnable has cleared any swipe left over
         // from an earlier level before the new shape is installed.
         Resume();
+        // Every start of a level, from the selector, Restart, Next or Continue, begins a new saved
+        // session, so no line of an earlier try is kept.
+        Saved.SessionObject.NewSession(levelNum);
         _levelNum = levelNum;
         _shape = _swirl.InstallShape(LevelsManager.GetLevel(levelNum));
         // Tutorial hints are tied to fixed zero-based level indices. The timer hint on index 5

@@ -67,7 +67,8 @@ public class LevelSelectorUI : MonoBehaviour
             // slots, page 2 starts at 19.
             _levels[i].Init(i*_baseLevelPack.Levels.Count + 1);
         }
-        _levels[_levels.Count - 1].Disable(LevelsManager.LevelCount%9);
+        // The last page hides its empty slots: 9 less the levels it holds, none when it is full.
+        _levels[_levels.Count - 1].Disable((9 - LevelsManager.LevelCount%9)%9);
         Grid.sorting = UIGrid.Sorting.Alphabetic;
         Grid.Reposition();
         _indicator.Init(_levels.Count);
@@ -165,9 +166,7 @@ public class LevelSelectorUI : MonoBehaviour
     /// <param name="levelID"></param>
     public void Select(int levelID)
     {
-        // levelID is the zero-based level index. The new session is recorded before the level
-        // starts.
-        Saved.SessionObject.NewSession(levelID);
+        // levelID is the zero-based level index.
         Game.Instance.StartLevel(levelID);
         MainUI.Instance.GoGame();
     }

@@ -171,8 +171,7 @@ public class Locale
 
         if (language == SystemLanguage.English)
         {
-            // The double space is part of the displayed string.
-            return "Some shapes  may be hollow inside.";
+            return "Some shapes may be hollow inside.";
         }
 
         return string.Empty;
@@ -307,8 +306,7 @@ public class Locale
 
         if (language == SystemLanguage.English)
         {
-            // Displayed as written on the full-version screen.
-            return "FULL VESRION";
+            return "FULL VERSION";
         }
 
         return string.Empty;
