@@ -86,11 +86,11 @@ public static class Program
                 Frames(1);
                 break;
             case "pinch":
-                // Two fingers about the middle of the screen, 200 pixels apart, move apart by D.
+                // Two fingers about the middle of the screen, 400 pixels apart, move apart by D.
                 var d = float.Parse(c[1]);
                 for (var i = 1; i <= 5; i++)
                 {
-                    var half = (200 + d * i / 5) / 2;
+                    var half = (400 + d * i / 5) / 2;
                     var delta = new Vector2(d / 10, 0);
                     Input.SetTouches(
                         new Touch { position = new Vector2(360 - half, 640), deltaPosition = new Vector2(-delta.x, 0) },
