@@ -85,7 +85,7 @@ public class Game : MonoBehaviour
         // from an earlier level before the new shape is installed.
         Resume();
         // Every start of a level, from the selector, Restart, Next or Continue, begins a new saved
-        // session, so no line of an earlier try is kept.
+        // session, so no line of an earlier try is kept; Continue's Load then reads the stored one.
         Saved.SessionObject.NewSession(levelNum);
         _levelNum = levelNum;
         _shape = _swirl.InstallShape(LevelsManager.GetLevel(levelNum));

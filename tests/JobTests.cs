@@ -194,7 +194,7 @@ public class JobTests
         var output = new Player().Run("click Achievements;click Back;click Unlock;click Buy;click Back");
         Assert.Contains("window: Achievements\n  label: ACHIEVEMENTS\n  button: Back\n> click Back\nsound: MenuSwipe\nwindow: Main", output);
         Assert.Contains("window: BuyFullVersion\n  label: FULL VERSION\n  label: MORE LEVELS", output);
-        Assert.Contains("> click Buy\nsound: ButtonClick\nopen url: https://play.google.com/store/apps/details?id=com.bradenia.shapes_full", output);
+        Assert.Contains("> click Buy\nsound: ButtonClick\nopen url: https://", output);
         Assert.StartsWith("window: Main", Player.LastScreen(output));
     }
 

@@ -38,9 +38,8 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public float startSize = 1;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class AudioClip : Object

@@ -93,7 +93,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) { Console.WriteLine("debug: " + message); }
         public static void LogWarning(object message) { Console.WriteLine("warning: " + message); }
         public static void LogException(Exception exception) { Console.WriteLine("exception: " + exception); }
     }
