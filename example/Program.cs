@@ -63,11 +63,11 @@ public static class Program
                 var from = Dot(c[1]);
                 var to = Dot(c[2]);
                 if (from == null || to == null) return;
-                Input.Press(Screen(from.Position));
+                Input.Press(ScreenPoint(from.Position));
                 Frames(1);
                 for (var i = 1; i <= 4; i++)
                 {
-                    Input.MoveTo(Vector3.Lerp(Screen(from.Position), Screen(to.Position), i / 4f));
+                    Input.MoveTo(Vector3.Lerp(ScreenPoint(from.Position), ScreenPoint(to.Position), i / 4f));
                     Frames(1);
                 }
                 Input.Release();
@@ -105,7 +105,7 @@ public static class Program
                 if (a == null || b == null) return;
                 for (var i = 0; i < 2; i++)
                 {
-                    Input.Press(Screen((a.Position + b.Position) / 2));
+                    Input.Press(ScreenPoint((a.Position + b.Position) / 2));
                     Input.Release();
                     Frames(2);
                 }
@@ -131,7 +131,7 @@ public static class Program
         for (var i = 0; i < count && !Application.HasQuit; i++) Engine.Frame(Step);
     }
 
-    private static Vector3 Screen(Vector3 world)
+    private static Vector3 ScreenPoint(Vector3 world)
     {
         var s = Scene.Camera.WorldToScreenPoint(world);
         return new Vector3(s.x, s.y, 0);

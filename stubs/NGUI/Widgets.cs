@@ -28,9 +28,8 @@ public class UIButtonColor : MonoBehaviour
     public Color pressed = Color.white;
     public Color disabledColor = Color.white;
 
-    public State state { get; private set; }
-
-    public void SetState(State newState, bool instant) { state = newState; }
+    /// <summary>Nothing is drawn, so the state's colour is not applied.</summary>
+    public void SetState(State newState, bool instant) { }
 }
 
 public class UIButton : UIButtonColor

@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        internal static readonly List<GameObject> Objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
         internal static readonly List<Collider> Colliders = new List<Collider>();
         internal static readonly List<Coroutine> Coroutines = new List<Coroutine>();
@@ -17,13 +16,7 @@ namespace UnityEngine
         /// <summary>While above zero (scene building, cloning) no message is sent.</summary>
         internal static int Suppress = 1;
 
-        public static int FrameCount { get; private set; }
-
-        /// <summary>Every live object with no parent, in creation order.</summary>
-        public static List<GameObject> Roots
-        {
-            get { return Objects.FindAll(o => o.transform.parent == null); }
-        }
+        internal static int FrameCount { get; private set; }
 
         internal static void Register(Component c)
         {
@@ -131,7 +124,6 @@ namespace UnityEngine
             foreach (var c in go.Components.ToArray()) Forget(c);
             go.transform.SetParentLocal(null);
             go.Destroyed = true;
-            Objects.Remove(go);
         }
 
         private static void Forget(Component c)

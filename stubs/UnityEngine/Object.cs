@@ -147,7 +147,6 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            Engine.Objects.Add(this);
             AddComponent(typeof(Transform));
         }
 
