@@ -27,11 +27,11 @@ public class AcievementWreath : MonoBehaviour
 
     // Unity base functions --------------------------------------------------------
 
-    private void OnEnable()
+    private void OnDisable()
     {
-        // Hiding the wreath stops the show, so it goes on with what is left when shown again.
-        if (_queue.Count > 0)
-            StartCoroutine(ShowQueue());
+        // Leaving the window ends the show: a caption belongs to the completion that earned it.
+        _queue.Clear();
+        _tween.ResetToBeginning();
     }
 
     private IEnumerator ShowQueue()

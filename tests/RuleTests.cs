@@ -72,6 +72,11 @@ public class RuleTests
         Assert.DoesNotContain("label: PASS ONE LEVEL", nine);
         Assert.Single(Regex.Matches(nine, "sound: Acievement"));
 
+        // Next at once ends the caption's show: the next Well Done earned nothing.
+        var next = new Player().Run("click Play;click 1;" + JobTests.Solve(0) + "click Next;" + JobTests.Solve(1));
+        Assert.Single(Regex.Matches(next, "sound: Acievement"));
+        Assert.DoesNotContain("PASS ONE LEVEL", Player.LastScreen(next));
+
         var last = WithPrefs(Done(0, 4) + Done(6, 16)).Run("click Play;click 18;" + JobTests.Solve(17) + "wait 2;wait 2;wait 2;wait 2;click Next;click Back;click Play;click 6;click HintClose;" + JobTests.Solve(5) + "wait 2");
         var shown = Regex.Matches(last, "label: (PASS [A-Z ]+)\n");
         var order = "";

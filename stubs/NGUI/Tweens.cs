@@ -30,6 +30,9 @@ public abstract class UITweener : MonoBehaviour
     public void PlayForward() { _direction = 1; }
     public void PlayReverse() { _direction = -1; }
 
+    /// <summary>Stops the tween at its start value.</summary>
+    public void ResetToBeginning() { _direction = 0; _factor = 0; Sample(0); }
+
     private void Update()
     {
         if (_direction == 0) return;
