@@ -68,6 +68,11 @@ public class Game : MonoBehaviour
 		OnThemeChanged(ColorTheme.CurrentTheme);
     }
 
+	private void OnDestroy()
+	{
+		ColorTheme.OnThemeChanged -= OnThemeChanged;
+	}
+
 	private void OnThemeChanged(ColorTheme.Unit newTheme)
 	{
 		PolygonMaterial.color = newTheme.GamePolygon;

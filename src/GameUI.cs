@@ -20,6 +20,11 @@ public class GameUI : MonoBehaviour
 		OnThemeChanged(ColorTheme.CurrentTheme);
 	}
 
+	private void OnDestroy()
+	{
+		ColorTheme.OnThemeChanged -= OnThemeChanged;
+	}
+
 	private void OnThemeChanged(ColorTheme.Unit newTheme)
 	{
 		_hintSprite.color = newTheme.LevelNormal;
@@ -57,7 +62,9 @@ public class GameUI : MonoBehaviour
 
     public void HideHint(bool levelEnd = false)
     {
-        SoundManager.Play(SoundManager.Sounds.ButtonClick);
+        // Only a hint closed by the player clicks; a level's end hides it silently.
+        if (!levelEnd)
+            SoundManager.Play(SoundManager.Sounds.ButtonClick);
 		// The hint object is deactivated only when the fade-out finishes. OnHideDone clears its
 		// own callback, so it runs once.
 		_tween.onFinished.Add(new EventDelegate(OnHideDone));

@@ -20,6 +20,11 @@ public class Level : MonoBehaviour
 		OnThemeChanged(ColorTheme.CurrentTheme);
 	}
 
+	private void OnDestroy()
+	{
+		ColorTheme.OnThemeChanged -= OnThemeChanged;
+	}
+
 	private void OnThemeChanged(ColorTheme.Unit newTheme)
 	{
 		_button.defaultColor = newTheme.LevelNormal;

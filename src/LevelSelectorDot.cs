@@ -16,6 +16,11 @@ public class LevelSelectorDot : MonoBehaviour
 		OnThemeChanged(ColorTheme.CurrentTheme);
 	}
 
+	private void OnDestroy()
+	{
+		ColorTheme.OnThemeChanged -= OnThemeChanged;
+	}
+
 	private void OnThemeChanged(ColorTheme.Unit newTheme)
 	{
 		_dot.color = newTheme.UIDotsAndLines;

@@ -93,6 +93,9 @@ public class LevelSelectorUI : MonoBehaviour
     {
         // Wait until the end of the frame, so the grid and packs are in place before centring.
         yield return new WaitForEndOfFrame();
+        // Before Start has built the pages there is nothing to focus; Start focuses once they exist.
+        if (_levels.Count == 0)
+            yield break;
         // Focus the page that holds the level after the highest completed one, clamped to the last
         // page. For example, MaximumLevel 8 gives 9/9, which is page 1.
         _index = (LevelsManager.MaximumLevel + 1)/9;

@@ -76,6 +76,12 @@ public class MainUI : MonoBehaviour
         Center.CenterOn(_main.transform);
     }
 
+    private void OnDestroy()
+    {
+        ColorTheme.OnThemeChanged -= OnThemeChanged;
+        AcievementManager.OnAchievementDone -= OnAchievementDone;
+    }
+
     public TweenScale ButtonUndo;
 
     private void OnCenter(GameObject centered)

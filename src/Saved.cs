@@ -92,6 +92,7 @@ public static class Saved
                 content.Append(string.Format("{0}@{1}|", _content[a].Start.name, _content[a].Finish.name));
             }
             PlayerPrefs.SetString(SAVED_GAME, content.ToString());
+            PlayerPrefs.Save();
         }
 
         public static void Clear()

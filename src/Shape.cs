@@ -318,7 +318,12 @@ public class Shape : MonoBehaviour
                 MeshObjects.Count > 0)
             {
                 for (var a = 0; a < MeshObjects.Count; a++)
+                {
+                    // The mesh was made in code, so it goes with its object.
+                    if (MeshObjects[a])
+                        DestroyImmediate(MeshObjects[a].GetComponent<MeshFilter>().sharedMesh);
                     DestroyImmediate(MeshObjects[a]);
+                }
                 MeshObjects.Clear();
             }
         }

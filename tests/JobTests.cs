@@ -162,7 +162,7 @@ public class JobTests
         Assert.Contains("> key Escape\nsound: ButtonClick\nwindow: Game", output);
         Assert.Contains("> click Restart\nsound: HintPopup\nsound: ButtonClick\nwindow: Game\n  label: LINES LEFT: 6", output);
         Assert.Contains("> click Back\nsound: MenuSwipe\nwindow: Pause", output);
-        Assert.Contains("> click Menu\nsound: ButtonClick\nsound: MenuSwipe\nwindow: Main", output);
+        Assert.Contains("> click Menu\nsound: MenuSwipe\nwindow: Main", output);
         Assert.EndsWith("> key Escape\nad: back pressed on Main\nquit\n", output);
     }
 
@@ -174,6 +174,15 @@ public class JobTests
         player.Run(Open(5) + "draw A B;draw A C;wait 5;click Pause;click Menu;quit");
         var output = player.Run("click Continue");
         Assert.Matches(@"window: Game\n  label: LINES LEFT: 4\n  button: Pause\n  button: Undo\n  label: 28\n(.*\n)*view: lines \[A-B A-C\]", Player.LastScreen(output));
+    }
+
+    [Fact]
+    public void ContinueRestoresTheLinesDrawnBeforeACrash()
+    {
+        var player = new Player();
+        player.Crash(Open(0) + "draw A B;draw A C;wait 0");
+        var output = player.Run("click Continue");
+        Assert.Contains("view: lines [A-B A-C]", Player.LastScreen(output));
     }
 
     [Fact]

@@ -96,7 +96,7 @@ public class RuleTests
     public void NextLevelIsSavedAndOfferedToContinue()
     {
         var output = new Player().Run("click Play;click 1;click HintClose;" + JobTests.Solve(0) + "click Next;draw A B;click Pause;click Menu;click Continue");
-        Assert.Contains("> click Menu\nsound: ButtonClick\nsound: MenuSwipe\nwindow: Main\n  label: SHAPES\n  button: Play\n  button: Continue", output);
+        Assert.Contains("> click Menu\nsound: MenuSwipe\nwindow: Main\n  label: SHAPES\n  button: Play\n  button: Continue", output);
         Assert.Contains("view: lines [A-B] faces [] of 5", Player.LastScreen(output));
     }
 }

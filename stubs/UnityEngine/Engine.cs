@@ -115,9 +115,13 @@ namespace UnityEngine
             var go = obj as GameObject;
             if (go == null)
             {
-                var c = (Component)obj;
-                Forget(c);
-                c.gameObject.Components.Remove(c);
+                var c = obj as Component;
+                if (c != null)
+                {
+                    Forget(c);
+                    c.gameObject.Components.Remove(c);
+                }
+                obj.Destroyed = true;
                 return;
             }
             foreach (var child in go.transform.Children.ToArray()) DestroyNow(child.gameObject);
