@@ -52,7 +52,6 @@ public class Game : MonoBehaviour
             if (!_shape)
             {
                 _shape = GetComponentInChildren<Shape>();
-                var swirl = GetComponentInChildren<Swirl>();
             }
             if (_shape)
                 _shape.Constructor();
@@ -300,7 +299,7 @@ public class Game : MonoBehaviour
         // an existing line just plays the miss sound.
         if (poit0 != poit1 && !_shape.HasLine(poit0,poit1))
         {
-            var go = (GameObject) Instantiate(_readyLine);
+            var go = Instantiate(_readyLine);
             Reset(_line);
             go.gameObject.layer = LayerMask.NameToLayer("Line");
             go.name = "_line";
@@ -315,8 +314,8 @@ public class Game : MonoBehaviour
             // Parented to the start dot so the line follows the shape's rotation and scale.
             go.transform.parent = poit0.transform;
             var line = _shape.Add(poit0, poit1);
-            var line1 = go.AddComponent<ShapeLine>();
-            line1.Line = line;
+            var shapeLine = go.AddComponent<ShapeLine>();
+            shapeLine.Line = line;
             if (!silent)
             {
                 SoundManager.Play(SoundManager.Sounds.DoneLine);
