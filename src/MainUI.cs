@@ -5,7 +5,7 @@ using Object = UnityEngine.Object;
 
 /// <summary>
 /// Switches menu screens by activating panels and centering the scroll view on one; Current and
-/// Preview hold the screen shown now and the one it came from, which back and settings routing
+/// Previous hold the screen shown now and the one it came from, which back and settings routing
 /// depend on.
 /// </summary>
 public class MainUI : MonoBehaviour
@@ -35,7 +35,7 @@ public class MainUI : MonoBehaviour
     public UIPanel Root;
     public UIGrid Grid;
     public Windows Current { get; private set; }
-    public Windows Preview { get; private set; }
+    public Windows Previous { get; private set; }
 
     [SerializeField] private UIPanel _main;
     [SerializeField] private UIPanel _levelSelector;
@@ -177,9 +177,9 @@ public class MainUI : MonoBehaviour
     #region Main UI Buttons
     public void MainMenuPlay()
     {
-        // Preview is always overwritten before Current so back navigation can tell where the
+        // Previous is always overwritten before Current so back navigation can tell where the
         // screen was opened from.
-        Preview = Current;
+        Previous = Current;
         Current = Windows.LevelSelector;
 
         Enable(_main.gameObject, _levelSelector.gameObject);
@@ -190,12 +190,12 @@ public class MainUI : MonoBehaviour
 
     public void GoSettings()
     {
-        Preview = Current;
+        Previous = Current;
         Current = Windows.Settings;
 
         // Settings can be opened from main or pause; opened from any other screen no Enable
         // happens here and the old panels stay as they were.
-        switch (Preview)
+        switch (Previous)
         {
             case Windows.Main:
                 Enable(_main.gameObject, _settings.gameObject);
@@ -212,7 +212,7 @@ public class MainUI : MonoBehaviour
 
     public void GoAchievements()
     {
-        Preview = Current;
+        Previous = Current;
         Current = Windows.Achievements;
 
         Enable(_main.gameObject, _achievements.gameObject);
@@ -223,7 +223,7 @@ public class MainUI : MonoBehaviour
 
     public void GoBuyWindow()
     {
-        Preview = Current;
+        Previous = Current;
         Current = Windows.BuyFullVersion;
 
         Enable(_main.gameObject, _buyFullVersion.gameObject);
@@ -244,10 +244,10 @@ public class MainUI : MonoBehaviour
 
     public void GoGame()
     {
-        Preview = Current;
+        Previous = Current;
         Current = Windows.Game;
 
-        switch (Preview)
+        switch (Previous)
         {
             case Windows.Main:
                 // Passing the game panel twice activates only the game panel.
@@ -268,7 +268,7 @@ public class MainUI : MonoBehaviour
 
     public void GoPause()
     {
-        Preview = Current;
+        Previous = Current;
         Current = Windows.Pause;
 
         Enable(_game.gameObject, _pause.gameObject);
@@ -281,7 +281,7 @@ public class MainUI : MonoBehaviour
 
     public void GoResume()
     {
-        Preview = Current;
+        Previous = Current;
         Current = Windows.Game;
 
         Enable(_pause.gameObject, _game.gameObject);
@@ -293,7 +293,7 @@ public class MainUI : MonoBehaviour
 
     public void GoRestart()
     {
-        Preview = Current;
+        Previous = Current;
         Current = Windows.Game;
 
         Enable(_pause.gameObject, _game.gameObject);
@@ -307,7 +307,7 @@ public class MainUI : MonoBehaviour
     {
         // A won level drops its saved session so it is not offered for resuming.
         Saved.SessionObject.Clear();
-        Preview = Current;
+        Previous = Current;
         Current = Windows.WellDone;
 
         Enable(_game.gameObject, _wellDone.gameObject);
@@ -333,22 +333,20 @@ public class MainUI : MonoBehaviour
         {
             case Windows.LevelSelector:
                 Current = Windows.Main;
-                Current = Windows.Main;
                 Center.CenterOn(_main.transform);
                 break;
 
             case Windows.Settings:
-                // Settings returns to whichever screen opened it, read from Preview; from pause it
-                // sets Preview to Settings.
-                if (Preview == Windows.Main)
+                // Settings returns to whichever screen opened it, read from Previous; from pause it
+                // sets Previous to Settings.
+                if (Previous == Windows.Main)
                 {
-                    Current = Windows.Main;
                     Current = Windows.Main;
                     Center.CenterOn(_main.transform);
                 }
-                else if (Preview == Windows.Pause)
+                else if (Previous == Windows.Pause)
                 {
-                    Preview = Current;
+                    Previous = Current;
                     Current = Windows.Pause;
                     Center.CenterOn(_pause.transform);
                 }
@@ -357,23 +355,19 @@ public class MainUI : MonoBehaviour
             case Windows.Pause:
                 // Leaving from pause ends the level and returns to the main menu.
                 Current = Windows.Main;
-                Current = Windows.Main;
                 Center.CenterOn(_main.transform);
                 Game.Instance.Finish();
                 break;
 
             case Windows.Achievements:
                 Current = Windows.Main;
-                Current = Windows.Main;
                 Center.CenterOn(_main.transform);
                 break;
             case Windows.Fail:
                 Current = Windows.Main;
-                Current = Windows.Main;
                 Center.CenterOn(_main.transform);
                 break;
             case Windows.BuyFullVersion:
-                Current = Windows.Main;
                 Current = Windows.Main;
                 Center.CenterOn(_main.transform);
                 break;
@@ -391,7 +385,7 @@ public class MainUI : MonoBehaviour
         // A failed level also drops the saved session.
         Saved.SessionObject.Clear();
         SoundManager.Play(SoundManager.Sounds.GameFail);
-        Preview = Current;
+        Previous = Current;
         Current = Windows.Fail;
 
         Enable(_game.gameObject, _fail.gameObject);
