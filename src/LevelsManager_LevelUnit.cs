@@ -86,5 +86,5 @@ public partial class LevelsManager
 			UpdateProgress(this);
 		}
 		#endregion
-	}//UVevelUnity class
+	}//LevelUnit class
 }

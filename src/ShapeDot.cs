@@ -6,7 +6,7 @@ using UnityEngine;
 public class ShapeDot : MonoBehaviour
 {
     /// <summary>
-    /// A mesh collider to collide user touch
+    /// A sphere collider to collide user touch
     /// </summary>
     public SphereCollider Collider;
 
