@@ -3,8 +3,8 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on: lines and faces, the saved record, locks and progress,
-/// achievements, and the slips mended in place.
+/// The rules the game rests on: lines and faces, the saved record, locks and progress,
+/// achievements.
 /// </summary>
 public class RuleTests
 {
@@ -54,7 +54,7 @@ public class RuleTests
     [Fact]
     public void LevelsUnlockUpToTwoPastTheBestDoneAndProgressOnlyGoesUp()
     {
-        var output = WithPrefs("LEVEL_4=1").Run("click Play;click 1;click HintClose;" + JobTests.Solve(0) + "click Next;click Pause;click Menu;click Play");
+        var output = WithPrefs("LEVEL_4=1").Run("click Play;click 1;click HintClose;" + GameplayTests.Solve(0) + "click Next;click Pause;click Menu;click Play");
         var before = output.Substring(0, output.IndexOf("> click 1"));
         var after = Player.LastScreen(output);
         foreach (var selector in new[] { before, after })
@@ -67,17 +67,17 @@ public class RuleTests
     [Fact]
     public void AchievementsAreRaisedOnceAndShownOneAfterAnother()
     {
-        var nine = WithPrefs(Done(0, 7) + "ACIEVEMENT_PassLevel_1=1").Run("click Play;click 9;" + JobTests.Solve(8) + "wait 3");
+        var nine = WithPrefs(Done(0, 7) + "ACIEVEMENT_PassLevel_1=1").Run("click Play;click 9;" + GameplayTests.Solve(8) + "wait 3");
         Assert.Contains("label: PASS NINE LEVELS", nine);
         Assert.DoesNotContain("label: PASS ONE LEVEL", nine);
         Assert.Single(Regex.Matches(nine, "sound: Acievement"));
 
         // Next at once ends the caption's show: the next Well Done earned nothing.
-        var next = new Player().Run("click Play;click 1;" + JobTests.Solve(0) + "click Next;" + JobTests.Solve(1));
+        var next = new Player().Run("click Play;click 1;" + GameplayTests.Solve(0) + "click Next;" + GameplayTests.Solve(1));
         Assert.Single(Regex.Matches(next, "sound: Acievement"));
         Assert.DoesNotContain("PASS ONE LEVEL", Player.LastScreen(next));
 
-        var last = WithPrefs(Done(0, 4) + Done(6, 16)).Run("click Play;click 18;" + JobTests.Solve(17) + "wait 2;wait 2;wait 2;wait 2;click Next;click Back;click Play;click 6;click HintClose;" + JobTests.Solve(5) + "wait 2");
+        var last = WithPrefs(Done(0, 4) + Done(6, 16)).Run("click Play;click 18;" + GameplayTests.Solve(17) + "wait 2;wait 2;wait 2;wait 2;click Next;click Back;click Play;click 6;click HintClose;" + GameplayTests.Solve(5) + "wait 2");
         var shown = Regex.Matches(last, "label: (PASS [A-Z ]+)\n");
         var order = "";
         foreach (Match m in shown)
@@ -95,7 +95,7 @@ public class RuleTests
     [Fact]
     public void NextLevelIsSavedAndOfferedToContinue()
     {
-        var output = new Player().Run("click Play;click 1;click HintClose;" + JobTests.Solve(0) + "click Next;draw A B;click Pause;click Menu;click Continue");
+        var output = new Player().Run("click Play;click 1;click HintClose;" + GameplayTests.Solve(0) + "click Next;draw A B;click Pause;click Menu;click Continue");
         Assert.Contains("> click Menu\nsound: MenuSwipe\nwindow: Main\n  label: SHAPES\n  button: Play\n  button: Continue", output);
         Assert.Contains("view: lines [A-B] faces [] of 5", Player.LastScreen(output));
     }

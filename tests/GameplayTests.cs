@@ -3,9 +3,9 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// One test a job of the game, through the example's scene and commands, each a fresh start.
+/// One test for each thing the game does, through the example's scene and commands, each a fresh start.
 /// </summary>
-public class JobTests
+public class GameplayTests
 {
     /// <summary>Every right line of each solid the levels cycle through (level n uses solid n % 5).</summary>
     private static readonly string[] Solids =
